@@ -1,0 +1,58 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.EntityFrameworkCore;
+using DALTETEC.MoneyTracker.Data;
+using DALTETEC.MoneyTracker.Model;
+
+namespace DALTETEC.MoneyTracker.DAL.Repositories
+{
+    public class CategoryRepository: RepositoryCommon, ICategoryRepository
+    {
+        public CategoryRepository(DataContext context) : base(context)
+        {
+        }
+
+        public async Task<System.Collections.Generic.IEnumerable<DashboardTypes>> GetAllCategoryTypes()
+        {
+            var allDashboardTypes = await _context.DashboardTypes.ToListAsync();
+
+            return allDashboardTypes;
+        }
+
+        public async Task<System.Collections.Generic.IEnumerable<Categories>> GetAllCategories()
+        {
+            var allCategories = await _context.Categories.Include(ct=> ct.DashboardType).ToListAsync();
+
+            return allCategories;
+        }
+
+        public async Task<System.Collections.Generic.IEnumerable<Categories>> GetAllCategories(int userId)
+        {
+            var userDetailCategoies = await _context.UserDetailCategories.Include(c=>c.Category).ThenInclude(c=>c.DashboardType).Where(udc => udc.UserDetailId == userId).
+                ToListAsync();
+            return userDetailCategoies.Select(c => c.Category);
+        }
+
+        public async Task<System.Collections.Generic.IEnumerable<Categories>> GetAllCategoriesPerType(int dashboardTypeId)
+        {
+            var allCategories = await _context.Categories.Include(i=>i.DashboardType).Where(ct => ct.DashboardTypeId == dashboardTypeId).ToListAsync();
+
+            return allCategories;
+        }
+
+        public async Task<Categories> GetCategory(long categoryId)
+        {
+            var category = await _context.Categories.Include(i=>i.DashboardType)
+                .Where(ct => ct.CategoryId == categoryId)
+                .IgnoreQueryFilters()
+                .FirstOrDefaultAsync();
+            return category;
+        }
+
+        public async Task<bool> IsCategoryExists(long userDetailId, string categoryName)
+        {
+            var userDetailCategories = await _context.UserDetailCategories.Where(udc => udc.UserDetailId == userDetailId).Include(c=>c.Category).IgnoreQueryFilters().ToListAsync();
+            return userDetailCategories.Any(c=>c.Category.CategoryName.ToLower() == categoryName.ToLower());
+        }
+    }
+}

@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using DALTETEC.MoneyTracker.Model;
+using DALTETEC.MoneyTracker.Data;
+using DALTETEC.MoneyTracker.Helpers.API;
+using Microsoft.EntityFrameworkCore;
+using System.Linq;
+using System;
+using Microsoft.Extensions.Configuration;
+using Newtonsoft.Json;
+using DALTETEC.MoneyTracker.DAL.DTO;
+using DALTETEC.MoneyTracker.Helpers.Models;
+
+namespace DALTETEC.MoneyTracker.DAL.Repositories
+{
+    public class MoneyTrackerUserRepository : RepositoryCommon, IUserRepository
+    {
+
+        public MoneyTrackerUserRepository(DataContext context) : base(context)
+        {            
+        }
+       
+        public async Task<IEnumerable<UserAccounts>> GetAllUserAccounts(long userDetailId)
+        {
+            var allAccounts = await _context.UserAccounts.Where(u => u.UserDetailId == userDetailId).ToListAsync();
+
+            return allAccounts;
+        }
+
+        public async Task<IEnumerable<UserDashboards>> GetAllUserDashboards(long userDetailId)
+        {
+            var allUserDashboards = await _context.UserDashboards.Include(dt => dt.DashboardType).Include(uda => uda.UserDashboardAccounts).Where(ud => ud.UserDetailId == userDetailId).ToListAsync();  
+                 
+            return allUserDashboards;
+        }
+
+        public async Task<IEnumerable<UserDashboardAccount>> GetAllUserDashboardAccounts(long userDashboardId)
+        {
+            var allUserDashboardAccounts = await _context.UserDashboardAccounts.Where(uda => uda.UserDashboardId == userDashboardId).ToListAsync();
+
+            return allUserDashboardAccounts;
+        }
+        public async Task<IEnumerable<UserDetails>> GetUsers()
+        {
+            var users = await _context.UserDetails.ToListAsync();
+
+            return users;
+        }
+
+        public async Task<UserDetails> GetUser(long userId)
+        {
+            var user = await _context.UserDetails.Where(u => u.UserDetailId == userId).FirstOrDefaultAsync();
+            return user;
+        }
+
+        public async Task<UserDetails> GetUser(string cisNumber)
+        {
+            var userDetail = await _context.UserDetails.Where(u => u.CisNumber == cisNumber).FirstOrDefaultAsync();
+            return userDetail;
+        }
+
+        public async Task<IEnumerable<UserAccounts>> APIGetUserAccounts(long userDetailId)
+        {
+            try
+            {
+                #region New Impl
+                var _repoAccount = new AccountRepository(_context);
+              
+                var apiClientHelper = new ApiCallHelper();
+                var url = "https://api.bank.example/accounts/v4/accounts";
+                var accountsResponse = apiClientHelper.DoHttpGetOnURI(url, "YOUR_ACCESS_TOKEN", false);
+
+
+                var newUserAccounts = new List<UserAccounts>();
+                var accountResponse = JsonConvert.DeserializeObject<List<AccountResponse>>(accountsResponse);
+
+                foreach (var oneResponse in accountResponse)
+                {
+                    if (oneResponse.ContainerName == "Bank" || oneResponse.ContainerName == "Card")
+                    {
+                        foreach (var oneAccount in oneResponse.Accounts)
+                        {
+                            var ckExits = await _repoAccount.CheckUserAccountByAccountNumber(userDetailId, oneAccount.AccountNumber);
+                            if(ckExits.Equals(false))
+                            {
+                                var newUserAccount = new UserAccounts
+                                {
+                                    AccountHolderName = oneAccount.AccountHolderName,
+                                    AccountName = oneAccount.AccountName,
+                                    AccountStatusCode = oneAccount.AccountStatusCode,
+                                    AccountType = oneAccount.AccountType,
+                                    ContainerName = oneResponse.ContainerName,
+                                   ProductType = oneAccount.ProductType,
+                                   UserAccountNumber = oneAccount.AccountNumber,
+                                    UserDetailId = userDetailId
+                                };
+                                newUserAccounts.Add(newUserAccount);
+
+                            }
+                        }
+                    }
+                }
+
+                _repoAccount.AddRange(newUserAccounts);
+                await _repoAccount.SaveAll();
+
+                #endregion
+            }
+            catch (Exception)
+            {
+            }
+            var allAccounts = await GetAllUserAccounts(userDetailId);
+
+            return allAccounts;
+            
+        }
+
+       
+    }
+}
