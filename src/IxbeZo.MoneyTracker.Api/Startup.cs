@@ -89,8 +89,8 @@ namespace DALTETEC.MoneyTracker
 
         private void ConfigureMVC(IServiceCollection services)
         {
-            services.AddMvc().SetCompatibilityVersion(CompatibilityVersion.Version_2_2)
-                    .AddJsonOptions(options =>
+            services.AddMvc(o => o.EnableEndpointRouting = false).SetCompatibilityVersion(CompatibilityVersion.Version_2_2)
+                    .AddNewtonsoftJson(options =>
                     {
                         options.SerializerSettings.ReferenceLoopHandling
                        = ReferenceLoopHandling.Ignore;

@@ -9,7 +9,6 @@ using System;
 using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
 using DALTETEC.MoneyTracker.DAL.DTO;
-using DALTETEC.MoneyTracker.Helpers.Models;
 
 namespace DALTETEC.MoneyTracker.DAL.Repositories
 {
