@@ -114,7 +114,7 @@ namespace DALTETEC.MoneyTracker.Data
             {
                 userAccount.HasOne(se => se.UserDetail)
                 .WithMany(ua => ua.UserAccounts)
-                .HasForeignKey(se => se.UserAccountId)
+                .HasForeignKey(se => se.UserDetailId)
                 .OnDelete(DeleteBehavior.ClientSetNull);
             });
         }

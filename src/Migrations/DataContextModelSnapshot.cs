@@ -115,6 +115,8 @@ namespace DALTETEC.MoneyTracker.Migrations
 
                     b.HasKey("UserAccountId");
 
+                    b.HasIndex("UserDetailId");
+
                     b.ToTable("UserAccounts");
                 });
 
@@ -225,7 +227,7 @@ namespace DALTETEC.MoneyTracker.Migrations
                     b.HasOne("DALTETEC.MoneyTracker.Model.DashboardTypes", "DashboardType")
                         .WithMany("Categories")
                         .HasForeignKey("DashboardTypeId")
-                        .OnDelete(DeleteBehavior.Restrict);
+                        .OnDelete(DeleteBehavior.ClientSetNull);
                 });
 
             modelBuilder.Entity("DALTETEC.MoneyTracker.Model.StatementEntries", b =>
@@ -233,15 +235,15 @@ namespace DALTETEC.MoneyTracker.Migrations
                     b.HasOne("DALTETEC.MoneyTracker.Model.UserAccounts", "UserAccount")
                         .WithMany("StatementEntries")
                         .HasForeignKey("UserAccountId")
-                        .OnDelete(DeleteBehavior.Restrict);
+                        .OnDelete(DeleteBehavior.ClientSetNull);
                 });
 
             modelBuilder.Entity("DALTETEC.MoneyTracker.Model.UserAccounts", b =>
                 {
                     b.HasOne("DALTETEC.MoneyTracker.Model.UserDetails", "UserDetail")
                         .WithMany("UserAccounts")
-                        .HasForeignKey("UserAccountId")
-                        .OnDelete(DeleteBehavior.Restrict);
+                        .HasForeignKey("UserDetailId")
+                        .OnDelete(DeleteBehavior.ClientSetNull);
                 });
 
             modelBuilder.Entity("DALTETEC.MoneyTracker.Model.UserDashboardAccount", b =>
@@ -249,12 +251,12 @@ namespace DALTETEC.MoneyTracker.Migrations
                     b.HasOne("DALTETEC.MoneyTracker.Model.UserAccounts", "UserAccount")
                         .WithMany("UserDashboardAccounts")
                         .HasForeignKey("UserAccountId")
-                        .OnDelete(DeleteBehavior.Restrict);
+                        .OnDelete(DeleteBehavior.ClientSetNull);
 
                     b.HasOne("DALTETEC.MoneyTracker.Model.UserDashboards", "UserDashboard")
                         .WithMany("UserDashboardAccounts")
                         .HasForeignKey("UserDashboardId")
-                        .OnDelete(DeleteBehavior.Restrict);
+                        .OnDelete(DeleteBehavior.ClientSetNull);
                 });
 
             modelBuilder.Entity("DALTETEC.MoneyTracker.Model.UserDashboards", b =>
@@ -262,12 +264,12 @@ namespace DALTETEC.MoneyTracker.Migrations
                     b.HasOne("DALTETEC.MoneyTracker.Model.DashboardTypes", "DashboardType")
                         .WithMany("UserDashboards")
                         .HasForeignKey("DashboardTypeId")
-                        .OnDelete(DeleteBehavior.Restrict);
+                        .OnDelete(DeleteBehavior.ClientSetNull);
 
                     b.HasOne("DALTETEC.MoneyTracker.Model.UserDetails", "UserDetail")
                         .WithMany("UserDashboards")
                         .HasForeignKey("UserDetailId")
-                        .OnDelete(DeleteBehavior.Restrict);
+                        .OnDelete(DeleteBehavior.ClientSetNull);
                 });
 
             modelBuilder.Entity("DALTETEC.MoneyTracker.Model.UserDetailCategories", b =>
@@ -275,7 +277,7 @@ namespace DALTETEC.MoneyTracker.Migrations
                     b.HasOne("DALTETEC.MoneyTracker.Model.Categories", "Category")
                         .WithMany("UserDetailCategories")
                         .HasForeignKey("CategoryId")
-                        .OnDelete(DeleteBehavior.Restrict);
+                        .OnDelete(DeleteBehavior.ClientSetNull);
 
                     b.HasOne("DALTETEC.MoneyTracker.Model.UserDashboards")
                         .WithMany("DashboardCategories")
@@ -284,7 +286,7 @@ namespace DALTETEC.MoneyTracker.Migrations
                     b.HasOne("DALTETEC.MoneyTracker.Model.UserDetails", "UserDetail")
                         .WithMany("UserDetailCategory")
                         .HasForeignKey("UserDetailId")
-                        .OnDelete(DeleteBehavior.Restrict);
+                        .OnDelete(DeleteBehavior.ClientSetNull);
                 });
 #pragma warning restore 612, 618
         }
