@@ -57,6 +57,10 @@ namespace DALTETEC.MoneyTracker.Controllers
 
             if (entryToUpdate == null)
                 return BadRequest();
+
+            statementEntry.StatementEntryId = entryToUpdate.StatementEntryId;
+            statementEntry.DateCreated = entryToUpdate.DateCreated;
+            _context.Entry(entryToUpdate).CurrentValues.SetValues(statementEntry);
          
             await _context.SaveChangesAsync();
 

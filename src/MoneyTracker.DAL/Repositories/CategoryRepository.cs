@@ -29,7 +29,7 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
         public async Task<System.Collections.Generic.IEnumerable<Categories>> GetAllCategories(int userId)
         {
             var userDetailCategoies = await _context.UserDetailCategories.Include(c=>c.Category).ThenInclude(c=>c.DashboardType).Where(udc => udc.UserDetailId == userId).
-                ToListAsync();
+                IgnoreQueryFilters().ToListAsync();
             return userDetailCategoies.Select(c => c.Category);
         }
 

@@ -31,7 +31,7 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
 
         public async Task<UserDashboards> GetDashboard(int dashboardId)
         {
-            var dashboard = await _context.UserDashboards.Include(d => d.DashboardType).FirstOrDefaultAsync(ud => ud.UserDashboardId == dashboardId);
+            var dashboard = await _context.UserDashboards.Include(d => d.DashboardType).Include(d => d.UserDashboardAccounts).FirstOrDefaultAsync(ud => ud.UserDashboardId == dashboardId);
             return dashboard;
         }
 
