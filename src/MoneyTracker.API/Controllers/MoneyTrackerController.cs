@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
 using Microsoft.AspNetCore.Mvc;
@@ -48,9 +49,11 @@ namespace DALTETEC.MoneyTracker.Controllers
                 resultDashboardDto
                     .AddRange(_mapper.Map<List<WelcomeUserDashboardDto>>(dbResultDashBoards));
 
+                var userEntries = userAccts.SelectMany(ua => ua.StatementEntries).ToList();
+
                 WelcomeMoneyInOutSummaryDto resultMoneyInOutDto = new WelcomeMoneyInOutSummaryDto {
-                    MoneyIn = 12345678,
-                    MoneyOut = 654321
+                    MoneyIn = userEntries.Where(se => !se.IsDebit).Sum(se => se.Amount),
+                    MoneyOut = userEntries.Where(se => se.IsDebit).Sum(se => se.Amount)
                 };
 
                 var resultMoneyTrackerResponse = new WelcomeMoneyTrackerResponse

@@ -14,14 +14,16 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
 {
     public class MoneyTrackerUserRepository : RepositoryCommon, IUserRepository
     {
+        private readonly IConfiguration _configuration;
 
-        public MoneyTrackerUserRepository(DataContext context) : base(context)
+        public MoneyTrackerUserRepository(DataContext context, IConfiguration configuration) : base(context)
         {            
+            _configuration = configuration;
         }
        
         public async Task<IEnumerable<UserAccounts>> GetAllUserAccounts(long userDetailId)
         {
-            var allAccounts = await _context.UserAccounts.Where(u => u.UserDetailId == userDetailId).ToListAsync();
+            var allAccounts = await _context.UserAccounts.Include(ua => ua.StatementEntries).Where(u => u.UserDetailId == userDetailId).ToListAsync();
 
             return allAccounts;
         }
@@ -66,7 +68,7 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
                 var _repoAccount = new AccountRepository(_context);
               
                 var apiClientHelper = new ApiCallHelper();
-                var url = "https://api.bank.example/accounts/v4/accounts";
+                var url = _configuration["AccountsApiUrl"];
                 var accountsResponse = apiClientHelper.DoHttpGetOnURI(url, "YOUR_ACCESS_TOKEN", false);
 
 
