@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -15,15 +16,24 @@ using DALTETEC.MoneyTracker.Helpers.JSON;
 
 namespace DALTETEC.MoneyTracker.Tests
 {
-    // Hosts the program as Program and Startup join it, over a new SQLite file that is migrated and seeded as Main does.
+    // Hosts the program as Program and Startup join it, over a new SQLite file that is migrated and seeded as Main does,
+    // with the bank's accounts API served by the stub in stubs/ from tests/accounts.json.
     public class ApiFixture : WebApplicationFactory<Startup>
     {
+        private static readonly string RepositoryRoot = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
         private readonly string _dbPath = Path.Combine(Path.GetTempPath(), "moneytracker-" + Guid.NewGuid() + ".db");
+        private readonly Process _accountsApi = Process.Start(new ProcessStartInfo("python3")
+        {
+            ArgumentList = { Path.Combine(RepositoryRoot, "stubs/bank_accounts_api.py"), Path.Combine(RepositoryRoot, "tests/accounts.json"), "0" },
+            RedirectStandardOutput = true
+        });
+        private string _accountsApiUrl;
 
         public HttpClient Client { get; }
 
         public ApiFixture()
         {
+            _accountsApiUrl = _accountsApi.StandardOutput.ReadLine();
             Client = CreateClient();
             Directory.SetCurrentDirectory(Services.GetRequiredService<IWebHostEnvironment>().ContentRootPath);
             Query(context =>
@@ -38,8 +48,15 @@ namespace DALTETEC.MoneyTracker.Tests
         {
             builder.ConfigureAppConfiguration((hosting, config) => config.AddInMemoryCollection(new Dictionary<string, string>
             {
-                ["ConnectionStrings:DefaultConnection"] = "Data Source=" + _dbPath
+                ["ConnectionStrings:DefaultConnection"] = "Data Source=" + _dbPath,
+                ["AccountsApiUrl"] = _accountsApiUrl
             }));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            _accountsApi.Kill();
+            base.Dispose(disposing);
         }
 
         public T Query<T>(Func<DataContext, T> query)
