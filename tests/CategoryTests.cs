@@ -4,9 +4,12 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using AutoMapper;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using DALTETEC.MoneyTracker.DAL.MoneyTrackerResponses;
 using DALTETEC.MoneyTracker.Helpers.Builders;
 using DALTETEC.MoneyTracker.Helpers.Factories;
 using DALTETEC.MoneyTracker.Helpers.Params;
@@ -62,6 +65,11 @@ namespace DALTETEC.MoneyTracker.Tests
             JToken category = await _api.GetJson("/v1/categories/2");
 
             Assert.True(JToken.DeepEquals(JObject.Parse("{id:2,name:'Salary',description:'Monthly pay',isDebit:false,type:'Personal'}"), category));
+
+            CategoryDto dto = _api.Services.GetRequiredService<IMapper>().Map<CategoryDto>(
+                _api.Query(c => c.Categories.Include(x => x.DashboardType).Single(x => x.CategoryId == 3)));
+            Assert.Equal(2, dto.CategoryTypeId);
+            Assert.Equal("Business", dto.CategoryTypeName);
         }
 
         [Fact]

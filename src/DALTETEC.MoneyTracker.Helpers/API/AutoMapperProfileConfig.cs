@@ -36,6 +36,8 @@ namespace DALTETEC.MoneyTracker.Helpers.AutoMapperHelp
                 opt => opt.MapFrom(src => src.CategoryDescription));
 
             CreateMap<Categories, CategoryDto>()
+                .ForMember(dest => dest.CategoryTypeId,
+                opt => opt.MapFrom(src => src.DashboardTypeId))
                 .ForMember(dest => dest.CategoryTypeName,
                 opt => opt.MapFrom(dt => dt.DashboardType.DashboardTypeName));
         }
