@@ -3,9 +3,11 @@
 
 GET /accounts/v4/accounts with an "Authorization: Bearer <token>" header answers the JSON list of
 AccountResponse (ContainerName, and Accounts of Accountv4) read from the file named at start;
-without the header it answers 401. It prints the accounts URL once it listens.
+without the header, or with another token than the one given at start, it answers 401.
+It prints the accounts URL once it listens.
 
-    python3 stubs/bank_accounts_api.py stubs/accounts.json [port]    (port 5005 when left out, 0 for any free one)
+    python3 stubs/bank_accounts_api.py stubs/accounts.json [port] [token]
+    (port 5005 when left out, 0 for any free one; any token is taken when none is given)
 """
 import json
 import sys
@@ -20,7 +22,8 @@ class AccountsHandler(BaseHTTPRequestHandler):
             self.send_error(404)
             return
         authorization = self.headers.get("Authorization", "")
-        if not authorization.startswith("Bearer ") or not authorization[len("Bearer "):].strip():
+        token = authorization[len("Bearer "):].strip()
+        if not authorization.startswith("Bearer ") or not token or self.server.token not in (None, token):
             self.send_error(401)
             return
         body = json.dumps(self.server.accounts).encode("utf-8")
@@ -37,6 +40,7 @@ def main():
     port = int(sys.argv[2]) if len(sys.argv) > 2 else 5005
     server = HTTPServer(("127.0.0.1", port), AccountsHandler)
     server.accounts = accounts
+    server.token = sys.argv[3] if len(sys.argv) > 3 else None
     print("http://127.0.0.1:%d%s" % (server.server_port, PATH), flush=True)
     server.serve_forever()
 

@@ -17,14 +17,15 @@ using DALTETEC.MoneyTracker.Helpers.JSON;
 namespace DALTETEC.MoneyTracker.Tests
 {
     // Hosts the program as Program and Startup join it, over a new SQLite file that is migrated and seeded as Main does,
-    // with the bank's accounts API served by the stub in stubs/ from tests/accounts.json.
+    // with the bank's accounts API served by the stub in stubs/ from tests/accounts.json, to the token AccountsApiToken names.
     public class ApiFixture : WebApplicationFactory<Startup>
     {
         private static readonly string RepositoryRoot = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
         private readonly string _dbPath = Path.Combine(Path.GetTempPath(), "moneytracker-" + Guid.NewGuid() + ".db");
+        private const string AccountsApiToken = "welcome-token";
         private readonly Process _accountsApi = Process.Start(new ProcessStartInfo("python3")
         {
-            ArgumentList = { Path.Combine(RepositoryRoot, "stubs/bank_accounts_api.py"), Path.Combine(RepositoryRoot, "tests/accounts.json"), "0" },
+            ArgumentList = { Path.Combine(RepositoryRoot, "stubs/bank_accounts_api.py"), Path.Combine(RepositoryRoot, "tests/accounts.json"), "0", AccountsApiToken },
             RedirectStandardOutput = true
         });
         private string _accountsApiUrl;
@@ -49,7 +50,8 @@ namespace DALTETEC.MoneyTracker.Tests
             builder.ConfigureAppConfiguration((hosting, config) => config.AddInMemoryCollection(new Dictionary<string, string>
             {
                 ["ConnectionStrings:DefaultConnection"] = "Data Source=" + _dbPath,
-                ["AccountsApiUrl"] = _accountsApiUrl
+                ["AccountsApiUrl"] = _accountsApiUrl,
+                ["AccountsApiToken"] = AccountsApiToken
             }));
         }
 

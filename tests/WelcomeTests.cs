@@ -1,8 +1,13 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using DALTETEC.MoneyTracker.DAL.Repositories;
+using DALTETEC.MoneyTracker.Data;
 using DALTETEC.MoneyTracker.Model;
 
 namespace DALTETEC.MoneyTracker.Tests
@@ -47,6 +52,17 @@ namespace DALTETEC.MoneyTracker.Tests
             Assert.Equal(1005.5, (double)welcome["moneyInOutSummary"]["moneyIn"]);
             Assert.Equal(402, (double)welcome["moneyInOutSummary"]["moneyOut"]);
             Assert.Equal(HttpStatusCode.BadRequest, (await _api.Client.GetAsync("/v1/welcome/user/999")).StatusCode);
+
+            IConfiguration refusedToken = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+            {
+                ["AccountsApiUrl"] = _api.Services.GetRequiredService<IConfiguration>()["AccountsApiUrl"],
+                ["AccountsApiToken"] = "another-token"
+            }).Build();
+            using (IServiceScope scope = _api.Services.CreateScope())
+            {
+                var repo = new MoneyTrackerUserRepository(scope.ServiceProvider.GetRequiredService<DataContext>(), refusedToken);
+                await Assert.ThrowsAsync<WebException>(() => repo.APIGetUserAccounts(1));
+            }
         }
     }
 }

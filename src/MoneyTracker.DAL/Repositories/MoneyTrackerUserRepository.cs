@@ -69,7 +69,7 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
               
                 var apiClientHelper = new ApiCallHelper();
                 var url = _configuration["AccountsApiUrl"];
-                var accountsResponse = apiClientHelper.DoHttpGetOnURI(url, "YOUR_ACCESS_TOKEN", false);
+                var accountsResponse = apiClientHelper.DoHttpGetOnURI(url, _configuration["AccountsApiToken"], false);
 
 
                 var newUserAccounts = new List<UserAccounts>();
@@ -109,6 +109,7 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
             }
             catch (Exception)
             {
+                throw;
             }
             var allAccounts = await GetAllUserAccounts(userDetailId);
 
