@@ -46,7 +46,7 @@ namespace DALTETEC.MoneyTracker.Tests
 
             Assert.Equal("Wendy", (string)welcome["userDetail"]["userName"]);
             Assert.Equal(new[] { "70000000001", "70000000002", "70000000003" }, welcome["userAccounts"].Select(a => (string)a["userAccountNumber"]));
-            JToken dashboard = welcome["userDabsdoards"].Single();
+            JToken dashboard = welcome["userDashboards"].Single();
             Assert.Equal("Home", (string)dashboard["userDashboardName"]);
             Assert.Equal(chequeId, (long)dashboard["userDashboardAccounts"].Single()["userAccountId"]);
             Assert.Equal(1005.5, (double)welcome["moneyInOutSummary"]["moneyIn"]);

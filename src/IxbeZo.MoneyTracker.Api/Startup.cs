@@ -34,7 +34,7 @@ namespace DALTETEC.MoneyTracker
         // This method gets called by the runtime. Use this method to add services to the container.
         public void ConfigureServices(IServiceCollection services)
         {
-            ConfigureSqlLiteContext(services);
+            ConfigureSqliteContext(services);
             ConfigureFactories(services);
             ConfigureBuilders(services);
             ConfigureMVC(services);
@@ -71,7 +71,7 @@ namespace DALTETEC.MoneyTracker
             services.AddScoped<IFilterFactory<IList<Categories>, CategoryParams>, FilterHandlerFactory>();
         }
 
-        private void ConfigureSqlLiteContext(IServiceCollection services)
+        private void ConfigureSqliteContext(IServiceCollection services)
         {
             services.AddDbContext<DataContext>(x => x.UseSqlite(
                 Configuration.GetConnectionString("DefaultConnection")));

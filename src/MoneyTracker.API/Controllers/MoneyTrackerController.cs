@@ -60,7 +60,7 @@ namespace DALTETEC.MoneyTracker.Controllers
                 {
                     UserDetail = resultUserDetailDto,
                     UserAccounts = resultUserAccountsDto,
-                    UserDabsdoards = resultDashboardDto,
+                    UserDashboards = resultDashboardDto,
                     MoneyInOutSummary = resultMoneyInOutDto,
                 };
 

@@ -28,9 +28,9 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
 
         public async Task<System.Collections.Generic.IEnumerable<Categories>> GetAllCategories(int userId)
         {
-            var userDetailCategoies = await _context.UserDetailCategories.Include(c=>c.Category).ThenInclude(c=>c.DashboardType).Where(udc => udc.UserDetailId == userId).
+            var userDetailCategories = await _context.UserDetailCategories.Include(c=>c.Category).ThenInclude(c=>c.DashboardType).Where(udc => udc.UserDetailId == userId).
                 IgnoreQueryFilters().ToListAsync();
-            return userDetailCategoies.Select(c => c.Category);
+            return userDetailCategories.Select(c => c.Category);
         }
 
         public async Task<System.Collections.Generic.IEnumerable<Categories>> GetAllCategoriesPerType(int dashboardTypeId)

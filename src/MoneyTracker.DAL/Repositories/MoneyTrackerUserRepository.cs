@@ -65,7 +65,7 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
             try
             {
                 #region New Impl
-                var _repoAccount = new AccountRepository(_context);
+                var accountRepository = new AccountRepository(_context);
               
                 var apiClientHelper = new ApiCallHelper();
                 var url = _configuration["AccountsApiUrl"];
@@ -81,8 +81,8 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
                     {
                         foreach (var oneAccount in oneResponse.Accounts)
                         {
-                            var ckExits = await _repoAccount.CheckUserAccountByAccountNumber(userDetailId, oneAccount.AccountNumber);
-                            if(ckExits.Equals(false))
+                            var accountExists = await accountRepository.CheckUserAccountByAccountNumber(userDetailId, oneAccount.AccountNumber);
+                            if(!accountExists)
                             {
                                 var newUserAccount = new UserAccounts
                                 {
@@ -102,8 +102,8 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
                     }
                 }
 
-                _repoAccount.AddRange(newUserAccounts);
-                await _repoAccount.SaveAll();
+                accountRepository.AddRange(newUserAccounts);
+                await accountRepository.SaveAll();
 
                 #endregion
             }

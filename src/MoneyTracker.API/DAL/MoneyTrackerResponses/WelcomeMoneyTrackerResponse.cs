@@ -6,7 +6,7 @@ namespace DALTETEC.MoneyTracker.DAL.MoneyTrackerResponses
     {
         public WelcomeUserDetailDto UserDetail { get; set; }
 
-        public List<WelcomeUserDashboardDto> UserDabsdoards { get; set; }
+        public List<WelcomeUserDashboardDto> UserDashboards { get; set; }
 
         public List<WelcomeUserAccountDto> UserAccounts { get; set; }
 
