@@ -44,8 +44,8 @@ namespace DALTETEC.MoneyTracker.Helpers.JSON
                 return;
             }
 
-            var userDetailData = GetFileText("Helpers/JSON/SeedFiles/DashboardTypesSeed.json");
-            IList<DashboardTypes> dashboardTypes = GetJsonObjects<DashboardTypes>(userDetailData);
+            var dashboardTypeData = GetFileText("Helpers/JSON/SeedFiles/DashboardTypesSeed.json");
+            IList<DashboardTypes> dashboardTypes = GetJsonObjects<DashboardTypes>(dashboardTypeData);
             foreach (var dashboardType in dashboardTypes)
             {
                 context.DashboardTypes.Add(dashboardType);
@@ -61,8 +61,8 @@ namespace DALTETEC.MoneyTracker.Helpers.JSON
                 return;
             }
 
-            var userDetailData = GetFileText("Helpers/JSON/SeedFiles/DashboardsSeed.json");
-            IList<UserDashboards> userDashboards = GetJsonObjects<UserDashboards>(userDetailData);
+            var dashboardData = GetFileText("Helpers/JSON/SeedFiles/DashboardsSeed.json");
+            IList<UserDashboards> userDashboards = GetJsonObjects<UserDashboards>(dashboardData);
             foreach (var dashboard in userDashboards)
             {
                 context.UserDashboards.Add(dashboard);
@@ -78,8 +78,8 @@ namespace DALTETEC.MoneyTracker.Helpers.JSON
                 return;
             }
 
-            var userDetailData = GetFileText("Helpers/JSON/SeedFiles/UserAccountSeed.json");
-            IList<UserAccounts> userAccounts = GetJsonObjects<UserAccounts>(userDetailData);
+            var userAccountData = GetFileText("Helpers/JSON/SeedFiles/UserAccountSeed.json");
+            IList<UserAccounts> userAccounts = GetJsonObjects<UserAccounts>(userAccountData);
             foreach (var userAccount in userAccounts)
             {
                 context.UserAccounts.Add(userAccount);
@@ -95,8 +95,8 @@ namespace DALTETEC.MoneyTracker.Helpers.JSON
                 return;
             }
 
-            var userDetailData = GetFileText("Helpers/JSON/SeedFiles/UserDashboardAccountSeed.json");
-            IList<UserDashboardAccount> userDashboardAccounts = GetJsonObjects<UserDashboardAccount>(userDetailData);
+            var userDashboardAccountData = GetFileText("Helpers/JSON/SeedFiles/UserDashboardAccountSeed.json");
+            IList<UserDashboardAccount> userDashboardAccounts = GetJsonObjects<UserDashboardAccount>(userDashboardAccountData);
             foreach (var userDashboardAccount in userDashboardAccounts)
             {
                 context.UserDashboardAccounts.Add(userDashboardAccount);
@@ -112,8 +112,8 @@ namespace DALTETEC.MoneyTracker.Helpers.JSON
                 return;
             }
 
-            var userDetailData = GetFileText("Helpers/JSON/SeedFiles/CategorySeed.json");
-            IList<Categories> categories = GetJsonObjects<Categories>(userDetailData);
+            var categoryData = GetFileText("Helpers/JSON/SeedFiles/CategorySeed.json");
+            IList<Categories> categories = GetJsonObjects<Categories>(categoryData);
             foreach (var category in categories)
             {
                 context.Categories.Add(category);
@@ -129,11 +129,11 @@ namespace DALTETEC.MoneyTracker.Helpers.JSON
                 return;
             }
 
-            var userDetailData = GetFileText("Helpers/JSON/SeedFiles/UserDetailCategorySeed.json");
-            IList<UserDetailCategories> userDetailCategories = GetJsonObjects<UserDetailCategories>(userDetailData);
-            foreach (var category in userDetailCategories)
+            var userDetailCategoryData = GetFileText("Helpers/JSON/SeedFiles/UserDetailCategorySeed.json");
+            IList<UserDetailCategories> userDetailCategories = GetJsonObjects<UserDetailCategories>(userDetailCategoryData);
+            foreach (var userDetailCategory in userDetailCategories)
             {
-                context.UserDetailCategories.Add(category);
+                context.UserDetailCategories.Add(userDetailCategory);
             }
 
             context.SaveChanges();

@@ -85,13 +85,13 @@ namespace DALTETEC.MoneyTracker.Controllers
             if (allCategories == null) {
                 return NoContent();
             }
-            IFilterHandler<IList<Categories>, CategoryParams> f = _builder.Build();
+            IFilterHandler<IList<Categories>, CategoryParams> filterHandler = _builder.Build();
 
-            IList<Categories> res = allCategories.ToList();
+            IList<Categories> filteredCategories = allCategories.ToList();
 
-            f.Filter(ref res, catParams);
+            filterHandler.Filter(ref filteredCategories, catParams);
           
-            return Ok(MapToResponse(res));
+            return Ok(MapToResponse(filteredCategories));
         }
 
 
@@ -133,9 +133,9 @@ namespace DALTETEC.MoneyTracker.Controllers
                     UserDetail = user
                 }
              );
-            bool IsSaved = await _catRepo.SaveAll();
+            bool isSaved = await _catRepo.SaveAll();
 
-            if (IsSaved) {
+            if (isSaved) {
                 return Ok(newCategory);
             }
 

@@ -43,7 +43,7 @@ namespace DALTETEC.MoneyTracker.Controllers
         }
 
         [HttpGet("{inStatementEntryId}")]
-        public async Task<ActionResult<StatementEntries>> GetUser(long inStatementEntryId)
+        public async Task<ActionResult<StatementEntries>> GetStatementEntry(long inStatementEntryId)
         {
             var statementEntry = await _context.StatementEntries.Where(u => u.StatementEntryId == inStatementEntryId).FirstOrDefaultAsync();
             return statementEntry;

@@ -51,10 +51,10 @@ namespace DALTETEC.MoneyTracker.Controllers
                 return BadRequest("Invalid user number");
             }
 
-            IEnumerable<Object> dashboard = await _dashboardRepo.GetDashboards(user.UserDetailId);
+            IEnumerable<Object> dashboards = await _dashboardRepo.GetDashboards(user.UserDetailId);
             
             
-            return  Ok(dashboard);
+            return  Ok(dashboards);
         }
 
         [HttpGet("{id}", Name = "GetDashboard")]
@@ -74,7 +74,7 @@ namespace DALTETEC.MoneyTracker.Controllers
         [HttpPost("CreateNewDashboard")]
         public async Task<IActionResult> CreateNewDashboard(DashboardForCreateDto userDashboard)
         {
-            if (HasLinkedDashboards(userDashboard)) {
+            if (HasNoLinkedAccounts(userDashboard)) {
                 return BadRequest("No linked accounts");
             }
 
@@ -104,7 +104,7 @@ namespace DALTETEC.MoneyTracker.Controllers
 
         }
 
-        private static bool HasLinkedDashboards(DashboardForCreateDto userDashboard)
+        private static bool HasNoLinkedAccounts(DashboardForCreateDto userDashboard)
         {
             return userDashboard.AccountIds == null || userDashboard.AccountIds.Length == 0;
         }

@@ -69,13 +69,13 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
               
                 var apiClientHelper = new ApiCallHelper();
                 var url = _configuration["AccountsApiUrl"];
-                var accountsResponse = apiClientHelper.DoHttpGetOnURI(url, _configuration["AccountsApiToken"], false);
+                var accountsJson = apiClientHelper.DoHttpGetOnURI(url, _configuration["AccountsApiToken"], false);
 
 
                 var newUserAccounts = new List<UserAccounts>();
-                var accountResponse = JsonConvert.DeserializeObject<List<AccountResponse>>(accountsResponse);
+                var accountResponses = JsonConvert.DeserializeObject<List<AccountResponse>>(accountsJson);
 
-                foreach (var oneResponse in accountResponse)
+                foreach (var oneResponse in accountResponses)
                 {
                     if (oneResponse.ContainerName == "Bank" || oneResponse.ContainerName == "Card")
                     {
