@@ -28,8 +28,7 @@ namespace DALTETEC.MoneyTracker.Model
         {
             get
             {
-                string test = Regex.Replace(Description, @"[\d\-/\s]", "");
-                return test;
+                return Regex.Replace(Description, @"[\d\-/\s]", "");
             }
         }
     }

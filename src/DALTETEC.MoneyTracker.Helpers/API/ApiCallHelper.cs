@@ -28,15 +28,14 @@ namespace DALTETEC.MoneyTracker.Helpers.API
             {
                 client.Headers.Add(HttpRequestHeader.ContentType, "application/json");
 
-                if (useProxy == true) { client.Proxy = new WebProxy("172.17.2.243", 80); }
+                if (useProxy) { client.Proxy = new WebProxy("172.17.2.243", 80); }
 
                 if (JWT.Length > 0)
                 {
                     client.Headers.Add(HttpRequestHeader.Authorization, "Bearer " + JWT);
                 }
 
-                var resposeData = client.DownloadString(uri);
-                return resposeData;
+                return client.DownloadString(uri);
             }
         }
     }

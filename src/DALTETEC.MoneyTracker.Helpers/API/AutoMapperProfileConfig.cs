@@ -18,8 +18,6 @@ namespace DALTETEC.MoneyTracker.Helpers.AutoMapperHelp
             CreateMap<UserDashboards, WelcomeUserDashboardDto>()
                 .ForMember(dest => dest.UserDashboardAccounts,
                 opt => opt.MapFrom(src => src.UserDashboardAccounts))
-                .ForMember(dest => dest.UserDashboardAccounts,
-                opt => opt.MapFrom(src => src.UserDashboardAccounts))
                 .ForMember(dest => dest.DashboardTypeName,
                 opt => opt.MapFrom(dt => dt.DashboardType.DashboardTypeName));
 

@@ -87,7 +87,7 @@ namespace DALTETEC.MoneyTracker.Controllers
             if (isSaved) {
                 await CreateUserDashboardAccounts(userDashboard, dashboardForRepo);
 
-                UserDetails user = await _userRepo.GetUser((long)userDashboard.UserDetailId);
+                UserDetails user = await _userRepo.GetUser(userDashboard.UserDetailId);
 
                 if (!user.IsNeverRemindAboutSetup) {
                     user.IsNeverRemindAboutSetup = true;
@@ -109,7 +109,7 @@ namespace DALTETEC.MoneyTracker.Controllers
             return userDashboard.AccountIds == null || userDashboard.AccountIds.Length == 0;
         }
 
-        private async System.Threading.Tasks.Task CreateUserDashboardAccounts(DashboardForCreateDto userDashboard, UserDashboards dashboardForRepo)
+        private async Task CreateUserDashboardAccounts(DashboardForCreateDto userDashboard, UserDashboards dashboardForRepo)
         {
             foreach (long accountId in userDashboard.AccountIds) {
                 UserAccounts account = await _accountRepo.GetUserAccount(accountId);

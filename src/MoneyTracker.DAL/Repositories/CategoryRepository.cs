@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
@@ -12,28 +13,28 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
         {
         }
 
-        public async Task<System.Collections.Generic.IEnumerable<DashboardTypes>> GetAllCategoryTypes()
+        public async Task<IEnumerable<DashboardTypes>> GetAllCategoryTypes()
         {
             var allDashboardTypes = await _context.DashboardTypes.ToListAsync();
 
             return allDashboardTypes;
         }
 
-        public async Task<System.Collections.Generic.IEnumerable<Categories>> GetAllCategories()
+        public async Task<IEnumerable<Categories>> GetAllCategories()
         {
             var allCategories = await _context.Categories.Include(ct=> ct.DashboardType).ToListAsync();
 
             return allCategories;
         }
 
-        public async Task<System.Collections.Generic.IEnumerable<Categories>> GetAllCategories(int userId)
+        public async Task<IEnumerable<Categories>> GetAllCategories(int userId)
         {
             var userDetailCategories = await _context.UserDetailCategories.Include(c=>c.Category).ThenInclude(c=>c.DashboardType).Where(udc => udc.UserDetailId == userId).
                 IgnoreQueryFilters().ToListAsync();
             return userDetailCategories.Select(c => c.Category);
         }
 
-        public async Task<System.Collections.Generic.IEnumerable<Categories>> GetAllCategoriesPerType(int dashboardTypeId)
+        public async Task<IEnumerable<Categories>> GetAllCategoriesPerType(int dashboardTypeId)
         {
             var allCategories = await _context.Categories.Include(i=>i.DashboardType).Where(ct => ct.DashboardTypeId == dashboardTypeId).ToListAsync();
 

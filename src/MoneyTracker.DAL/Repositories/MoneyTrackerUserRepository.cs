@@ -64,7 +64,6 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
         {
             try
             {
-                #region New Impl
                 var accountRepository = new AccountRepository(_context);
               
                 var apiClientHelper = new ApiCallHelper();
@@ -104,8 +103,6 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
 
                 accountRepository.AddRange(newUserAccounts);
                 await accountRepository.SaveAll();
-
-                #endregion
             }
             catch (Exception)
             {

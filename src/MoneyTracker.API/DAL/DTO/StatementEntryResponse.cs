@@ -42,8 +42,7 @@ namespace DALTETEC.MoneyTracker.DAL.DTO
         [NotMapped]
         public string NormalisedDescription {
             get {
-                string t = Regex.Replace(Description, @"[\d\-/\s]", "");
-                return t;
+                return Regex.Replace(Description, @"[\d\-/\s]", "");
             }
         }
     }
