@@ -21,7 +21,7 @@ namespace DALTETEC.MoneyTracker.Controllers
         private readonly IUserRepository _userRepo;
         private readonly IAccountRepository _accountRepo;
         private readonly IMapper _mapper;
-        private readonly IDashboardAccountBuilder _dasAccBuilder;
+        private readonly IDashboardAccountBuilder _dashboardAccountBuilder;
 
         [ExcludeFromCodeCoverage]
         public UserDashboardController 
@@ -30,14 +30,14 @@ namespace DALTETEC.MoneyTracker.Controllers
             IUserRepository userRepo,
             IAccountRepository accountRepo,
             IMapper mapper,
-            IDashboardAccountBuilder dasAccBuilder
+            IDashboardAccountBuilder dashboardAccountBuilder
         )
         {
             _dashboardRepo = dashboardRepo;
             _userRepo = userRepo;
             _accountRepo = accountRepo;
             _mapper = mapper;
-            _dasAccBuilder = dasAccBuilder;
+            _dashboardAccountBuilder = dashboardAccountBuilder;
         }
 
         [HttpGet("GetUserdashboard/{inCisNumber}")]
@@ -114,7 +114,7 @@ namespace DALTETEC.MoneyTracker.Controllers
             foreach (long accountId in userDashboard.AccountIds) {
                 UserAccounts account = await _accountRepo.GetUserAccount(accountId);
 
-                var dashAcc = _dasAccBuilder.Build(account, dashboardForRepo.UserDashboardId);
+                var dashAcc = _dashboardAccountBuilder.Build(account, dashboardForRepo.UserDashboardId);
                 _accountRepo.Add(dashAcc);
             }
 

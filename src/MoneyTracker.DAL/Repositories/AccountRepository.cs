@@ -21,9 +21,9 @@ namespace DALTETEC.MoneyTracker.DAL.Repositories
         public async Task<bool> CheckUserAccountByAccountNumber(long userDetailId, string accountNumber)
         {
             var result = false;
-            var accountCk = await _context.UserAccounts.Where(u=>u.UserDetailId == userDetailId && u.UserAccountNumber == accountNumber).FirstOrDefaultAsync();
+            var existingAccount = await _context.UserAccounts.Where(u=>u.UserDetailId == userDetailId && u.UserAccountNumber == accountNumber).FirstOrDefaultAsync();
            
-            if (accountCk != null)
+            if (existingAccount != null)
             {
                 result = true;
             }
