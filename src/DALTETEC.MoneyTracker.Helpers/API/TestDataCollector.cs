@@ -14,7 +14,7 @@ namespace DALTETEC.MoneyTracker.Helpers.API
             var rowStatementDataJson = callHelper.DoHttpGetOnURI(
                 uri: StatementDataUri,
                 JWT: "<JWT_TOKEN>",
-                useProxy: false);
+                useProxy: useProxy);
 
             StatementResponse statementResponse = JsonConvert.DeserializeObject<StatementResponse>(rowStatementDataJson);
 
